@@ -1047,9 +1047,9 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                 {
                     // Applying the Font Resizing
                     float MyNewFontSize = 0;
-                    if ((MySLControl.FontSize.Maximum > 0 | MySLControl.FontSize.Minimum > 0) && (MyBeforeResizeArgs.NewFontSize > MySLControl.FontSize.Maximum | MyBeforeResizeArgs.NewFontSize < MySLControl.FontSize.Minimum))
+                    if ((MySLControl.FontSize.Maximum > 0 | MySLControl.FontSize.Minimum > 0) && ((MySLControl.FontSize.Maximum > 0 && MyBeforeResizeArgs.NewFontSize > MySLControl.FontSize.Maximum) | MyBeforeResizeArgs.NewFontSize < MySLControl.FontSize.Minimum))
                     {
-                        if (MyBeforeResizeArgs.NewFontSize > MySLControl.FontSize.Maximum)
+                        if (MySLControl.FontSize.Maximum > 0 && MyBeforeResizeArgs.NewFontSize > MySLControl.FontSize.Maximum)
                         {
                             MyNewFontSize = (float)MySLControl.FontSize.Maximum;
                         }

@@ -590,14 +590,14 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                                 */
                                 PropertyDescriptor pd = TypeDescriptor.GetProperties(_PropertyObject)["SizeInPoints"];
                                 double NewSize = FontScale * (float)MyFirstValue;
-                                // These limits are active when either one is set, but the
-                                // comparison uses both. With only Minimum set, Maximum is zero, so
-                                // any positive size counts as above it and is set to zero.
+                                // These limits are active when either one is set; a limit of
+                                // zero is not compared, so a minimum alone never sets the size
+                                // to zero.
                                 if (PFontSize.Maximum > 0 || PFontSize.Minimum > 0)
                                 {
-                                    if (NewSize > PFontSize.Maximum || NewSize < PFontSize.Minimum)
+                                    if ((PFontSize.Maximum > 0 && NewSize > PFontSize.Maximum) || NewSize < PFontSize.Minimum)
                                     {
-                                        if (NewSize > PFontSize.Maximum)
+                                        if (PFontSize.Maximum > 0 && NewSize > PFontSize.Maximum)
                                         {
                                             // The break leaves the switch at once, so the scaled
                                             // size set after this block is skipped.
@@ -627,9 +627,9 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                                 double NewSize = FontScale * (float)MyFirstValue;
                                 if (PFontSize.Maximum > 0 || PFontSize.Minimum > 0)
                                 {
-                                    if (NewSize > PFontSize.Maximum || NewSize < PFontSize.Minimum)
+                                    if ((PFontSize.Maximum > 0 && NewSize > PFontSize.Maximum) || NewSize < PFontSize.Minimum)
                                     {
-                                        if (NewSize > PFontSize.Maximum)
+                                        if (PFontSize.Maximum > 0 && NewSize > PFontSize.Maximum)
                                         {
                                             MyProperty.SetValue(MyPropertyOwner, new Font(MyOriginalFont.FontFamily, PFontSize.Maximum, MyOriginalFont.Style));
                                             break;
