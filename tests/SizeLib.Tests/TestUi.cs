@@ -61,10 +61,12 @@ namespace SizeLib.Tests
         /// <summary>
         /// Makes components behind the licence check: the About form it shows is closed.
         /// </summary>
+        public static int AboutShown;
+
         public static T Licensed<T>(Func<T> make)
         {
             T made = default(T);
-            Closing(f => f.GetType().Name == "FrmAbout", () => made = make());
+            AboutShown += Closing(f => f.GetType().Name == "FrmAbout", () => made = make()).Count;
             return made;
         }
 
@@ -89,12 +91,18 @@ namespace SizeLib.Tests
         public readonly IContainer Parts = new Container();
         public readonly Draterio.Windows.Forms.SizeLib.v3.SLResizer Resizer;
 
-        public ResizerForm(params Control[] controls)
+        public ResizerForm(params Control[] controls) : this(AutoScaleMode.Inherit, controls)
+        {
+        }
+
+        public ResizerForm(AutoScaleMode mode, params Control[] controls)
         {
             Resizer = TestUi.Licensed(() => new Draterio.Windows.Forms.SizeLib.v3.SLResizer(Parts));
             ((ISupportInitialize)Resizer).BeginInit();
             SuspendLayout();
             Resizer.MainContainer = this;
+            Resizer.MainContainerStartSize = new Size(400, 300);
+            AutoScaleMode = mode;
             ClientSize = new Size(400, 300);
             Controls.AddRange(controls);
             ((ISupportInitialize)Resizer).EndInit();
