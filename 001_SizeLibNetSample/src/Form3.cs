@@ -59,7 +59,6 @@ namespace SizeLibNetSample
 			//
 			//Form3
 			//
-			AutoScaleBaseSize = new Size(5, 13);
 			ClientSize = new Size(464, 464);
 			Controls.Add(CtlZoom1);
 			Controls.Add(TrackBar1);

@@ -103,7 +103,6 @@ namespace SizeLibNetSample
 			//
 			//Form4
 			//
-			AutoScaleBaseSize = new Size(5, 13);
 			ClientSize = new Size(424, 230);
 			Controls.Add(DataGridView1);
 			Name = "Form4";

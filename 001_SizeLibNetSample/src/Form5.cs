@@ -103,7 +103,6 @@ namespace SizeLibNetSample
 			//
 			//Form5
 			//
-			AutoScaleBaseSize = new Size(5, 13);
 			ClientSize = new Size(328, 110);
 			Controls.Add(TextBox2);
 			Controls.Add(Label3);
