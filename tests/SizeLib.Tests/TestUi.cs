@@ -31,12 +31,12 @@ namespace SizeLib.Tests
         }
 
         /// <summary>
-        /// Runs the action while a timer closes each open form that matches, and returns the forms
-        /// it closed, in order.
+        /// Runs the action while a timer hands each open form to the step, until the step returns
+        /// true for it.
         /// </summary>
-        public static System.Collections.Generic.List<Form> Closing(Func<Form, bool> match, Action action)
+        public static void Driving(Func<Form, bool> step, Action action)
         {
-            var closed = new System.Collections.Generic.List<Form>();
+            var done = new System.Collections.Generic.List<Form>();
             using (Timer timer = new Timer())
             {
                 timer.Interval = 50;
@@ -44,10 +44,9 @@ namespace SizeLib.Tests
                 {
                     foreach (Form open in Application.OpenForms)
                     {
-                        if (match(open) && !closed.Contains(open))
+                        if (!done.Contains(open) && step(open))
                         {
-                            closed.Add(open);
-                            open.Close();
+                            done.Add(open);
                             break;
                         }
                     }
@@ -55,12 +54,26 @@ namespace SizeLib.Tests
                 timer.Start();
                 action();
             }
-            return closed;
         }
 
         /// <summary>
-        /// Makes components behind the licence check: the About form it shows is closed.
+        /// Runs the action while a timer closes each open form that matches, and returns the forms
+        /// it closed, in order.
         /// </summary>
+        public static System.Collections.Generic.List<Form> Closing(Func<Form, bool> match, Action action)
+        {
+            var closed = new System.Collections.Generic.List<Form>();
+            Driving(open =>
+            {
+                if (!match(open))
+                    return false;
+                closed.Add(open);
+                open.Close();
+                return true;
+            }, action);
+            return closed;
+        }
+
         public static int AboutShown;
 
         public static T Licensed<T>(Func<T> make)
