@@ -16,6 +16,12 @@ namespace SizeLib.Tests
     /// </summary>
     public class DesignerTests
     {
+        public DesignerTests()
+        {
+            // The designer host's licence check writes under the temporary application-data folder.
+            Directory.CreateDirectory(TestUi.AppData);
+        }
+
         private static void Designing(Action<DesignSurface, SLResizer> test)
         {
             LicenseContext saved = LicenseManager.CurrentContext;
@@ -120,7 +126,7 @@ namespace SizeLib.Tests
             Designing((surface, resizer) =>
             {
                 Assert.NotNull(resizer.Site);
-                Assert.True(File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EvaluationMonitor", "ozzy.sizelibnet.v305.eval")));
+                Assert.True(File.Exists(Path.Combine(TestUi.AppData, "EvaluationMonitor", "ozzy.sizelibnet.v305.eval")));
             });
         }
 
