@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -36,7 +37,7 @@ namespace SizeLib.Tests
         /// </summary>
         public static void Driving(Func<Form, bool> step, Action action)
         {
-            var done = new System.Collections.Generic.List<Form>();
+            var done = new List<Form>();
             using (Timer timer = new Timer())
             {
                 timer.Interval = 50;
@@ -60,9 +61,9 @@ namespace SizeLib.Tests
         /// Runs the action while a timer closes each open form that matches, and returns the forms
         /// it closed, in order.
         /// </summary>
-        public static System.Collections.Generic.List<Form> Closing(Func<Form, bool> match, Action action)
+        public static List<Form> Closing(Func<Form, bool> match, Action action)
         {
-            var closed = new System.Collections.Generic.List<Form>();
+            var closed = new List<Form>();
             Driving(open =>
             {
                 if (!match(open))
