@@ -110,7 +110,6 @@ namespace SizeLibNetSample
 			Controls.Add(Label2);
 			Controls.Add(Label1);
 			Name = "Form5";
-			StartPosition = FormStartPosition.CenterParent;
 			Text = "Simple SizePos";
 			((System.ComponentModel.ISupportInitialize)slResizer1).EndInit();
 			this.ResumeLayout(false);

@@ -114,26 +114,47 @@ namespace SizeLib.Tests
         }
 
         [Fact]
-        public void Form5StoresItsBoundsOnCloseAndOpensAtThem()
+        public void Form5OpenedFromTheStartWindowComesBackWhereItWasLeft()
         {
             string file = Path.Combine(TestUi.SizePosFolder, "SizeLibNetSample.Form5.spr");
             File.Delete(file);
             Rectangle moved = new Rectangle(50, 60, 500, 300);
-            using (Form5 form = TestUi.Licensed(() => new Form5()))
+            Rectangle reopened = Rectangle.Empty;
+            int labelWidth = 0, clientWidth = 0;
+            using (Form1 start = new Form1())
             {
-                TestUi.Show(form);
-                form.Bounds = moved;
-                Application.DoEvents();
-                form.Close();
-            }
-            Assert.True(File.Exists(file));
+                TestUi.Show(start);
+                // As on a desktop, where the active start window becomes the modal sample's owner.
+                using (Form5 form = TestUi.Licensed(() => new Form5()))
+                {
+                    TestUi.Driving(f =>
+                    {
+                        if (f != form || !f.Visible)
+                            return false;
+                        f.Bounds = moved;
+                        Application.DoEvents();
+                        f.Close();
+                        return true;
+                    }, () => form.ShowDialog(start));
+                }
+                Assert.True(File.Exists(file));
 
-            using (Form5 form = TestUi.Licensed(() => new Form5()))
-            {
-                TestUi.Show(form);
-                Assert.Equal(moved, form.Bounds);
-                Assert.Equal(FormWindowState.Normal, form.WindowState);
-                AssertNear(64.0 * form.ClientSize.Width / 328, form.Controls["Label2"].Width);
+                using (Form5 form = TestUi.Licensed(() => new Form5()))
+                {
+                    TestUi.Driving(f =>
+                    {
+                        if (f != form || !f.Visible)
+                            return false;
+                        reopened = f.Bounds;
+                        labelWidth = f.Controls["Label2"].Width;
+                        clientWidth = f.ClientSize.Width;
+                        f.Close();
+                        return true;
+                    }, () => form.ShowDialog(start));
+                    Assert.Equal(moved, reopened);
+                    Assert.Equal(FormWindowState.Normal, form.WindowState);
+                    AssertNear(64.0 * clientWidth / 328, labelWidth);
+                }
             }
         }
 
