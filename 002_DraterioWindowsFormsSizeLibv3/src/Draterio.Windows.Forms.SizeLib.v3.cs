@@ -130,6 +130,8 @@ internal class SLResizerComponentDesigner : System.ComponentModel.Design.Compone
 				PDescriptor.  SetValue((SLResizer) this.Component, MyResizerWizard.MyControls);
 			}
 		}
+		// A form shown modally is hidden, not disposed, when it closes.
+		MyResizerWizard.Dispose();
 	}
 
 	/// <summary>

@@ -314,12 +314,15 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 
 		private void BtnCancel_Click(object sender, System.EventArgs e)
 		{
+			// A click during the fade-in turns it into the fade-out.
+			OpeningForm=false;
 			ClickOk=false;
 			Tmr.Enabled=true;
 		}
 
 		private void BtnOk_Click(object sender, System.EventArgs e)
 		{
+			OpeningForm = false;
 			ClickOk = true;
 			Tmr.Enabled=true;
 		}
@@ -331,6 +334,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 			if(this.Opacity > 0)
 			{
 				e.Cancel=true;
+				OpeningForm=false;
 				Tmr.Enabled=true;
 			}
 		}

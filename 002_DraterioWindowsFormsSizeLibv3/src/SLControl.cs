@@ -283,9 +283,10 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 							RefParent = ((TabControl)this.PControl.Parent.Parent).SelectedTab;
 
 				// Parent keeps the direct parent, but the start size comes from the selected tab
-				// when the parent is a TabPage. CalculateScales resolves the same reference again.
+				// when the parent is a TabPage. CalculateScales resolves the same reference again
+				// and measures the same client size.
 				this.Parent = this.PControl.Parent;
-				this.ParentContainerStartSize = RefParent.Size;
+				this.ParentContainerStartSize = RefParent.ClientSize;
 			}
 		}
 

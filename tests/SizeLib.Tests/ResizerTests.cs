@@ -204,15 +204,20 @@ namespace SizeLib.Tests
         }
 
         [Fact]
-        public void ControlsOnATabPageScaleFromThePage()
+        public void ControlsOnATabPageOrABorderedPanelScaleFromTheirParent()
         {
             TabControl tabs = new TabControl { Left = 10, Top = 10, Width = 300, Height = 200 };
             TabPage page = new TabPage();
             tabs.TabPages.Add(page);
             Button inPage = new Button { Left = 10, Top = 10, Width = 100, Height = 60 };
             page.Controls.Add(inPage);
-            using (ResizerForm form = new ResizerForm(tabs))
+            Panel framed = new Panel { Left = 10, Top = 220, Width = 200, Height = 60, BorderStyle = BorderStyle.Fixed3D };
+            Button inFrame = new Button { Left = 10, Top = 10, Width = 100, Height = 30 };
+            framed.Controls.Add(inFrame);
+            using (ResizerForm form = new ResizerForm(tabs, framed))
             {
+                form.Resizer.Controls.FromControl(framed).Resize = false;
+                form.Resizer.Controls.FromControl(inFrame).ScaleSource = ScaleSource.ParentContainer;
                 TestUi.Show(form);
                 Assert.Equal(ScaleSource.ParentContainer, form.Resizer.Controls.FromControl(inPage).ScaleSource);
                 Size pageStart = page.Size;
@@ -225,6 +230,8 @@ namespace SizeLib.Tests
                 AssertNear(100 * x, inPage.Width);
                 AssertNear(10 * y, inPage.Top);
                 AssertNear(60 * y, inPage.Height);
+                // The panel keeps its size, so the button inside its border keeps its own.
+                Assert.Equal(new Rectangle(10, 10, 100, 30), inFrame.Bounds);
             }
         }
 
