@@ -108,9 +108,11 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 
                 SystemEvents.DisplaySettingsChanged -= new EventHandler(this.DispSetChanged);
 
+				// components is the form's container, handed to the constructor: this
+				// component leaves it, and the form disposes it with the other components.
 				if (components != null) 
 				{
-					components.Dispose();
+					components.Remove(this);
 				}
 			}
 			base.Dispose( disposing );
@@ -315,8 +317,8 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 			Form h;
 			h = PMainContainer.FindForm();
 			// An SLResizer in the same container is initialized here only if the form does
-			// automatic scaling.
-			if ((h != null) && (h.AutoScaleMode != AutoScaleMode.None)) 
+			// automatic scaling. A component made without a container has none to look in.
+			if ((h != null) && (h.AutoScaleMode != AutoScaleMode.None) && (components != null)) 
 			{
 				foreach (IComponent myCompenent in components.Components) 
 				{
@@ -329,8 +331,8 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 			}
  			
 			// File prefix is the text of the sender's ToString up to its first dot after the first
-			// character; the call throws if there is no such dot.
-			string fixName = sender.ToString().Substring(0, sender.ToString().IndexOf(".", 1));
+			// character; without such a dot it is the form's type name.
+			string fixName = sender.ToString().IndexOf(".", 1) > 0 ? sender.ToString().Substring(0, sender.ToString().IndexOf(".", 1)) : sender.GetType().FullName;
 
             if (Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Draterio!SizePos\\") == false)
 				Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Draterio!SizePos\\");
@@ -442,9 +444,9 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 
 						if (PCatchResolutionChanges)
 						{ 
-                            // Loading scales against the primary screen, while later resolution
-                            // changes use the screen holding the form.
-                            LastScreen = Screen.PrimaryScreen;
+                            // Loading scales against the screen holding the form, as the stored
+                            // screen size and later resolution changes do.
+                            LastScreen = Screen.FromControl(PMainContainer);
 							LastScreenRectangle = LastScreen.WorkingArea;
 
 							myXmlTextReader.MoveToAttribute("ScreenHeight");
@@ -547,7 +549,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 
 		private void FormClosed(Object sender, EventArgs e) 
 		{
-			string fixName = sender.ToString().Substring(0, sender.ToString().IndexOf(".", 1));
+			string fixName = sender.ToString().IndexOf(".", 1) > 0 ? sender.ToString().Substring(0, sender.ToString().IndexOf(".", 1)) : sender.GetType().FullName;
 
             // Overwrites the same file FormLoad reads; the folder is created in FormLoad.
             XmlTextWriter myXmlTextWriter = new XmlTextWriter(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Draterio!SizePos\\" + fixName + "." + PMainContainer.Name.ToString() + ".spr", null);

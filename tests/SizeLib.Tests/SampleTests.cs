@@ -158,6 +158,36 @@ namespace SizeLib.Tests
             }
         }
 
+        [Fact]
+        public void AFormOutsideANamespaceWithAPlainSizePosComesBackWhereItWasLeft()
+        {
+            Rectangle moved = new Rectangle(70, 80, 400, 250);
+            Exception raised = null;
+            System.Threading.ThreadExceptionEventHandler report = (sender, e) => raised = e.Exception;
+            Application.ThreadException += report;
+            try
+            {
+                using (PlainPosForm form = new PlainPosForm())
+                {
+                    TestUi.Show(form);
+                    form.Bounds = moved;
+                    Application.DoEvents();
+                    form.Close();
+                }
+                using (PlainPosForm form = new PlainPosForm())
+                {
+                    TestUi.Show(form);
+                    Assert.Equal(moved, form.Bounds);
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= report;
+            }
+            Assert.Null(raised);
+            Assert.True(File.Exists(Path.Combine(TestUi.SizePosFolder, "PlainPosForm.PlainPosForm.spr")));
+        }
+
         private static string Stored(string name)
         {
             return Path.Combine(TestUi.SizePosFolder, "SizeLib." + name + ".spr");
@@ -260,5 +290,33 @@ namespace SizeLib.Tests
             }
             base.Dispose(disposing);
         }
+    }
+}
+
+/// <summary>
+/// A form declared outside any namespace, with no dot in its title, whose SLSizePos is made
+/// without a container.
+/// </summary>
+internal class PlainPosForm : Form
+{
+    private readonly SLSizePos SizePos;
+
+    public PlainPosForm()
+    {
+        SizePos = SizeLib.Tests.TestUi.Licensed(() => new SLSizePos());
+        SizePos.MainContainer = this;
+        AutoScaleMode = AutoScaleMode.Font;
+        Name = "PlainPosForm";
+        Text = "Plain";
+        StartPosition = FormStartPosition.Manual;
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+        {
+            SizePos.Dispose();
+        }
+        base.Dispose(disposing);
     }
 }
