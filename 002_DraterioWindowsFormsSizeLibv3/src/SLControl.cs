@@ -75,6 +75,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 		[NonSerialized] internal int LastWidth = int.MinValue;
 		[NonSerialized] internal float LastFontSize = float.MinValue;
 		[NonSerialized] internal Image Image = null;
+		[NonSerialized] internal Image LastImage = null;
 		[NonSerialized] internal PropertyDescriptor ImageProperty = null;
 		[NonSerialized] internal bool HasImageProperty = true;
 		[NonSerialized] internal System.Drawing.Size ParentContainerStartSize = System.Drawing.Size.Empty;

@@ -123,9 +123,11 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                         SLControl.Dispose();
                     }
                 }
+                // components is the form's container, handed to the constructor: this component
+                // leaves it, and the form disposes it with the other components.
                 if (components != null)
                 {
-                    components.Dispose();
+                    components.Remove(this);
                 }
             }
             base.Dispose(disposing);
@@ -551,18 +553,20 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                 if (sender is TabPage)
                 {
                     // Controls inside a TabPage scale against the tab page instead of the main
-                    // container.
+                    // container, from the page's size now; the first initialisation measures it
+                    // again.
                     theSLControl.ScaleSource = ScaleSource.ParentContainer;
+                    theSLControl.InitializeParent();
                 }
                 PControls.Add(theSLControl);
             }
             else
             {
                 theSLControl = PControls.FromControl(e.Control);
+                // Taken off first, so an entry that passes here again keeps one subscription.
+                theSLControl.Properties.CollectionChanged -= new CollectionChangeEventHandler(Properties_CollectionChanged);
                 theSLControl.Properties.CollectionChanged += new CollectionChangeEventHandler(Properties_CollectionChanged);
 
-                // The existing entry gets another CollectionChanged subscription here each time
-                // this path runs for the same control.
                 if (!DesignMode)
                 {
                     // Infragistics tab pages re-add their controls; already known controls are skipped
@@ -617,6 +621,13 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                 SLControl theSLControl = PControls.FromControl(e.Control);
                 theSLControl.Properties.CollectionChanged -= new CollectionChangeEventHandler(Properties_CollectionChanged);
                 PControls.Remove(theSLControl);
+                // The handlers and children that ControlAdded registered go with the control.
+                e.Control.ControlAdded -= new ControlEventHandler(ControlAdded);
+                e.Control.ControlRemoved -= new ControlEventHandler(ControlRemoved);
+                foreach (Control MyControl in e.Control.Controls)
+                {
+                    this.ControlRemoved(e.Control, new ControlEventArgs(MyControl));
+                }
             }
         }
 
@@ -710,6 +721,9 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                     if (SLControl.ScaleSource == ScaleSource.ParentContainer)
                     {
                         RecordLastValues(SLControl);
+                        SLControl.LastXScale = SLControl.XScale;
+                        SLControl.LastYScale = SLControl.YScale;
+                        SLControl.LastFontScale = SLControl.FontScale;
                     }
                 }
             }
@@ -1099,6 +1113,13 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                                     graph.DrawImage(MySLControl.Image, new Rectangle(System.Drawing.Point.Empty, MyBeforeResizeArgs.NewImageSize), 0, 0, MySLControl.Image.Width, MySLControl.Image.Height, GraphicsUnit.Pixel);
                                     MySLControl.ImageProperty.SetValue(MySLControl.Control, NewBMP);
                                     graph.Dispose();
+                                    // The bitmap of the resize before is shown no more. The
+                                    // control's own first image is the program's and stays.
+                                    if (MySLControl.LastImage != null)
+                                    {
+                                        MySLControl.LastImage.Dispose();
+                                    }
+                                    MySLControl.LastImage = NewBMP;
                                 }
                             }
                         }
@@ -1217,7 +1238,14 @@ namespace Draterio.Windows.Forms.SizeLib.v3
             {
                 SLPropertyItem MySLPropertyItem = (SLPropertyItem)e.Element;
                 MySLPropertyItem.InitializeItem();
-                MySLPropertyItem.CheckChangedValue(LastXScale, LastYScale, LastFontScale);
+                if (MySLPropertyItem.Parent.ScaleSource == ScaleSource.MainContainer)
+                {
+                    MySLPropertyItem.CheckChangedValue(LastXScale, LastYScale, LastFontScale);
+                }
+                else
+                {
+                    MySLPropertyItem.CheckChangedValue(MySLPropertyItem.Parent.LastXScale, MySLPropertyItem.Parent.LastYScale, MySLPropertyItem.Parent.LastFontScale);
+                }
             }
         }
         #endregion

@@ -352,9 +352,8 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                         if (pd != null)
                         {
                             object[] o = (object[])pd.GetValue(_PropertyObject);
-                            // The check allows Index equal to the length, which still goes past
-                            // the end of the array.
-                            if (o.Length >= Index)
+                            // An index past the end of the array leaves the collection itself.
+                            if (o.Length > Index)
                             {
                                 _PropertyObject = o[Index];
                             }
@@ -562,7 +561,8 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                             Bitmap bm = new Bitmap(NewSize.Width, NewSize.Height);
                             Graphics g = Graphics.FromImage(bm);
                             // The whole source image is stretched onto the new bitmap; the bitmap
-                            // object is handed to the property and is not disposed here.
+                            // object is handed to the property, and the one of the resize before
+                            // is disposed.
                             g.DrawImage(MyImage,
                                         new Rectangle(new Point(), NewSize),
                                         0,
@@ -573,6 +573,9 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 
                             MyProperty.SetValue(MyPropertyOwner, bm);
                             g.Dispose();
+                            if (MyLastValue is Image)
+                                ((Image)MyLastValue).Dispose();
+                            MyLastValue = bm;
                         }
                     }
                 }

@@ -192,14 +192,24 @@ namespace SizeLib.Tests
         public void AControlMovedByCodeKeepsItsNewPlace()
         {
             Button button = NewButton(20, 10);
-            using (ResizerForm form = new ResizerForm(button))
+            TabControl tabs = new TabControl { Left = 10, Top = 100, Width = 300, Height = 150 };
+            TabPage page = new TabPage();
+            tabs.TabPages.Add(page);
+            Button inPage = NewButton(10, 10);
+            page.Controls.Add(inPage);
+            using (ResizerForm form = new ResizerForm(button, tabs))
             {
                 TestUi.Show(form);
                 Size start = form.ClientSize;
+                Size pageStart = page.ClientSize;
                 TestUi.Resize(form, 2, 2, start);
+                double before = page.ClientSize.Width / (double)pageStart.Width;
                 button.Left = 100;
+                inPage.Left = 100;
                 TestUi.Resize(form, 3, 3, start);
                 Assert.Equal(new Rectangle(150, 30, 300, 90), button.Bounds);
+                // The page's own scale turns the new place back into a (truncated) base.
+                AssertNear((int)(100 / before) * page.ClientSize.Width / (double)pageStart.Width, inPage.Left);
             }
         }
 
@@ -257,7 +267,10 @@ namespace SizeLib.Tests
         public void ControlsAddedAtRunTimeAreTrackedAndRemovedOnesDropped()
         {
             Button first = NewButton(20, 10);
-            using (ResizerForm form = new ResizerForm(first))
+            TabControl tabs = new TabControl { Left = 10, Top = 150, Width = 300, Height = 100 };
+            TabPage page = new TabPage();
+            tabs.TabPages.Add(page);
+            using (ResizerForm form = new ResizerForm(first, tabs))
             {
                 TestUi.Show(form);
                 Size start = form.ClientSize;
@@ -268,10 +281,15 @@ namespace SizeLib.Tests
                 Assert.True(form.Resizer.Controls.ContainsControl(added));
                 form.Controls.Remove(first);
                 Assert.False(form.Resizer.Controls.ContainsControl(first));
+                // A control added to a page scales from the page as it is now.
+                Button inPage = NewButton(10, 10);
+                page.Controls.Add(inPage);
+                Size pageNow = page.ClientSize;
 
                 TestUi.Resize(form, 1, 1, start);
                 Assert.Equal(new Rectangle(20, 50, 100, 30), added.Bounds);
                 Assert.Equal(new Rectangle(40, 20, 200, 60), first.Bounds);
+                AssertNear(100.0 * page.ClientSize.Width / pageNow.Width, inPage.Width);
             }
         }
 
