@@ -183,14 +183,16 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                         //Special Treatment for collections
                         if (MyPropertyDescriptor.PropertyType.GetInterface("ICollection") != null)
                         {
-                            // Works on a copy of the collection's items. The index in each child
-                            // name counts only items not seen before, so an item already visited
-                            // neither gets a node nor advances the count.
-                            System.Collections.ArrayList MyIList = new System.Collections.ArrayList((ICollection)MyPropertyDescriptor.GetValue(MyClass));
-                            if (MyIList != null && this.MyObjectEquals(MyIList) == false)
+                            // Works on a copy of the collection's items, while the collection
+                            // itself is what is checked and recorded as visited. The index in
+                            // each child name counts only items not seen before, so an item
+                            // already visited neither gets a node nor advances the count.
+                            object MyCollection = MyPropertyDescriptor.GetValue(MyClass);
+                            System.Collections.ArrayList MyIList = new System.Collections.ArrayList((ICollection)MyCollection);
+                            if (MyIList != null && this.MyObjectEquals(MyCollection) == false)
                             {
                                 TreeNode xMyTreeNode = new TreeNode(MyPropertyDescriptor.Name);
-                                this.MyObjects.Add(MyIList);
+                                this.MyObjects.Add(MyCollection);
 
                                 int intListCount = 0;
                                 foreach (object A in MyIList)

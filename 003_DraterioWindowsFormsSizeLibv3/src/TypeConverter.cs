@@ -117,16 +117,12 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 
 	internal class SLNumericSizeTypeConverter : ExpandableObjectConverter 
 	{ 
-		/// <summary>
-		/// Reports that strings can be read, but no ConvertFrom override is shown, so parsing falls
-		/// back to the base converter.
-		/// </summary>
-		public override bool CanConvertFrom(ITypeDescriptorContext context, Type destType) 
+		public override bool CanConvertTo(ITypeDescriptorContext context, Type destType) 
 		{ 
-			if (destType == typeof(String)) 
+			if (destType == typeof(InstanceDescriptor)) 
 				return true; 
 			
-			return base.CanConvertFrom(context, destType); 
+			return base.CanConvertTo(context, destType); 
 		} 
 
 		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destType) 
