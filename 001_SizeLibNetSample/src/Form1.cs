@@ -141,18 +141,21 @@ namespace SizeLibNetSample
 		}
 
 		/// <summary>
-		/// ShowDialog blocks here until the sample window is closed.
+		/// ShowDialog blocks here until the sample window is closed; a closed modal window is
+		/// hidden, not disposed, so it is disposed here.
 		/// </summary>
 		private void Button1_Click(System.Object sender, System.EventArgs e)
 		{
 			Form2 frm = new Form2();
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		private void Button4_Click(System.Object sender, System.EventArgs e)
 		{
 			Form3 frm = new Form3();
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		private void Button5_Click(System.Object sender, System.EventArgs e)
@@ -160,6 +163,7 @@ namespace SizeLibNetSample
 
 			Form4 frm = new Form4();
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		private void Button2_Click(System.Object sender, System.EventArgs e)
@@ -167,6 +171,7 @@ namespace SizeLibNetSample
 
 			Form5 frm = new Form5();
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		private void Button3_Click(System.Object sender, System.EventArgs e)
