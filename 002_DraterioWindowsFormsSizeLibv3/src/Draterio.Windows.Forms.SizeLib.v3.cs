@@ -109,6 +109,7 @@ internal class SLResizerComponentDesigner : System.ComponentModel.Design.Compone
 			MyControl.ControlSize = TempControls[t].ControlSize;
 			MyControl.ImageSize = TempControls[t].ImageSize;
 			MyControl.ResizeImage = TempControls[t].ResizeImage;
+			MyControl.ScaleSource = TempControls[t].ScaleSource;
 
 			// Property items get new objects too. Their Parent still points at the source item's
 			// parent, because the reference is copied.

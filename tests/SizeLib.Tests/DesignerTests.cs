@@ -73,6 +73,7 @@ namespace SizeLib.Tests
                 Assert.False(resizer.Controls.FromControlName("textBox1").Resize);
                 Assert.True(resizer.Controls.FromControlName("button1").Resize);
                 Assert.True(resizer.Controls.FromControlName("label1").Resize);
+                Assert.Equal(ScaleSource.ParentContainer, resizer.Controls.FromControlName("label1").ScaleSource);
 
                 TestUi.Driving(Exclude("button1", "BtnCancel"), () => DesignHost.Program.Invoke(surface, "Resize Wizard"));
                 Assert.True(resizer.Controls.FromControlName("button1").Resize);
