@@ -591,9 +591,11 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                 RecordLastValues(theSLControl);
 
                 // Forms and user controls are scaled as single blocks. Their children are neither
-                // hooked nor registered.
+                // hooked nor registered. A control that passes here again is hooked once.
                 if (!(e.Control is Form) && !(e.Control is UserControl))
                 {
+                    e.Control.ControlAdded -= new ControlEventHandler(ControlAdded);
+                    e.Control.ControlRemoved -= new ControlEventHandler(ControlRemoved);
                     e.Control.ControlAdded += new ControlEventHandler(ControlAdded);
                     e.Control.ControlRemoved += new ControlEventHandler(ControlRemoved);
                     foreach (Control MyControl in e.Control.Controls)
