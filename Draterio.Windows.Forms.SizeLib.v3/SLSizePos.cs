@@ -293,14 +293,14 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 				// Old size is read before the stored screen size is overwritten below.
 				if (ResolutionChanged != null)
 				{
-					ResolutionChangedEventArgs EventArgs = new ResolutionChangedEventArgs();
+					ResolutionChangedEventArgs theResolutionChangedEventArgs = new ResolutionChangedEventArgs();
 
-					EventArgs.NewHeight = currScreenRectangle.Height;
-					EventArgs.NewWidth =  currScreenRectangle.Width;
-					EventArgs.OldHeight = ScreenHeight;
-					EventArgs.OldWidth = ScreenWidth;
+					theResolutionChangedEventArgs.NewHeight = currScreenRectangle.Height;
+					theResolutionChangedEventArgs.NewWidth =  currScreenRectangle.Width;
+					theResolutionChangedEventArgs.OldHeight = ScreenHeight;
+					theResolutionChangedEventArgs.OldWidth = ScreenWidth;
 
-					ResolutionChanged(this, EventArgs);
+					ResolutionChanged(this, theResolutionChangedEventArgs);
 				}
 
 				// The new working area becomes the base for the next change and for the saved
@@ -314,17 +314,16 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 
 		private void FormLoad(Object sender, EventArgs e) 
 		{
-			Form h;
-			h = PMainContainer.FindForm();
+			Form theForm = PMainContainer.FindForm();
 			// An SLResizer in the same container is initialized here only if the form does
 			// automatic scaling. A component made without a container has none to look in.
-			if ((h != null) && (h.AutoScaleMode != AutoScaleMode.None) && (components != null)) 
+			if ((theForm != null) && (theForm.AutoScaleMode != AutoScaleMode.None) && (components != null)) 
 			{
-				foreach (IComponent myCompenent in components.Components) 
+				foreach (IComponent myComponent in components.Components) 
 				{
-					if (myCompenent is SLResizer) 
+					if (myComponent is SLResizer) 
 					{
-						((SLResizer)myCompenent).TryToInitialize();
+						((SLResizer)myComponent).TryToInitialize();
 						break;
 					}
 				}
@@ -332,13 +331,13 @@ namespace Draterio.Windows.Forms.SizeLib.v3
  			
 			// File prefix is the text of the sender's ToString up to its first dot after the first
 			// character; without such a dot it is the form's type name.
-			string fixName = sender.ToString().IndexOf(".", 1) > 0 ? sender.ToString().Substring(0, sender.ToString().IndexOf(".", 1)) : sender.GetType().FullName;
+			string filePrefix = sender.ToString().IndexOf(".", 1) > 0 ? sender.ToString().Substring(0, sender.ToString().IndexOf(".", 1)) : sender.GetType().FullName;
 
             if (Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Draterio!SizePos\\") == false)
 				Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Draterio!SizePos\\");
 
             // One file per form, named from the prefix plus the form name.
-            XmlTextReader myXmlTextReader = new XmlTextReader(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Draterio!SizePos\\" + fixName + "." + PMainContainer.Name.ToString() + ".spr");
+            XmlTextReader myXmlTextReader = new XmlTextReader(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Draterio!SizePos\\" + filePrefix + "." + PMainContainer.Name + ".spr");
 			myXmlTextReader.DtdProcessing = DtdProcessing.Ignore;
 			
 			// Set before the try so changes applied while reading are not recorded by the move and
@@ -549,12 +548,12 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 
 		private void FormClosed(Object sender, EventArgs e) 
 		{
-			string fixName = sender.ToString().IndexOf(".", 1) > 0 ? sender.ToString().Substring(0, sender.ToString().IndexOf(".", 1)) : sender.GetType().FullName;
+			string filePrefix = sender.ToString().IndexOf(".", 1) > 0 ? sender.ToString().Substring(0, sender.ToString().IndexOf(".", 1)) : sender.GetType().FullName;
 
             // Overwrites the same file FormLoad reads; the folder is created in FormLoad.
-            XmlTextWriter myXmlTextWriter = new XmlTextWriter(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Draterio!SizePos\\" + fixName + "." + PMainContainer.Name.ToString() + ".spr", null);
+            XmlTextWriter myXmlTextWriter = new XmlTextWriter(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Draterio!SizePos\\" + filePrefix + "." + PMainContainer.Name + ".spr", null);
 
-			myXmlTextWriter.WriteStartElement(PMainContainer.Name.ToString());
+			myXmlTextWriter.WriteStartElement(PMainContainer.Name);
 
 			if (PSaveFormPosition)
 			{
@@ -685,16 +684,16 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 		/// </summary>
 		private Form GetMainContainer() 
 		{
-			Control RootTest = null;
+			Control rootControl = null;
 
 			if (DesignMode && this.Site != null) 
 			{
-				IDesignerHost IDH = (IDesignerHost)this.Site.GetService(typeof(IDesignerHost));
-				if (IDH != null) 
+				IDesignerHost designerHost = (IDesignerHost)this.Site.GetService(typeof(IDesignerHost));
+				if (designerHost != null) 
 				{
-					RootTest = (Control)IDH.RootComponent;
+					rootControl = (Control)designerHost.RootComponent;
 				}
-				return (Form)RootTest;
+				return (Form)rootControl;
 			}
 
 			return null;
