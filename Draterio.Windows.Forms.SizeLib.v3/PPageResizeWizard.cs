@@ -257,7 +257,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 			this.Opacity = 0.01F;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Resize Wizard";
-			this.Activated += new System.EventHandler(this.PPageControlsWizard_Activated);
+			this.Activated += new System.EventHandler(this.PPageResizeWizard_Activated);
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.PPageResizeWizard_Closing);
 			this.panel1.ResumeLayout(false);
 			this.ResumeLayout(false);
@@ -295,7 +295,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 			}			
 		}
 
-		private void PPageControlsWizard_Activated(object sender, System.EventArgs e)
+		private void PPageResizeWizard_Activated(object sender, System.EventArgs e)
 		{
 			// Activated fires on every refocus, so the lists are filled only during the fade-in.
 			if(OpeningForm)
@@ -343,12 +343,12 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 		{
 			if(LstInControls.SelectedItems.Count > 0)
 			{
-				object[] SLC = new object[LstInControls.SelectedItems.Count];
+				object[] SelectedControls = new object[LstInControls.SelectedItems.Count];
 				for(int i=0; i<= LstInControls.SelectedItems.Count-1; i++)
 				{
-					SLC[i] = MyControls.FromControlName(LstInControls.SelectedItems[i].ToString());
+					SelectedControls[i] = MyControls.FromControlName(LstInControls.SelectedItems[i].ToString());
 				}			
-				PGrid.SelectedObjects = SLC;
+				PGrid.SelectedObjects = SelectedControls;
 			}
 			else
 				PGrid.SelectedObject = null;
@@ -360,12 +360,12 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 			// none is left.
 			while(LstInControls.SelectedItems.Count > 0)
 			{
-				SLControl C = MyControls.FromControlName(LstInControls.SelectedItems[0].ToString());
+				SLControl MySLControl = MyControls.FromControlName(LstInControls.SelectedItems[0].ToString());
 				// Excluding also resets these options to true. Including leaves them as they were.
-				C.Resize = false;
-				C.ResizeFont = true;
-				C.ResizeHorizontally = true;
-				C.ResizeVertically = true;
+				MySLControl.Resize = false;
+				MySLControl.ResizeFont = true;
+				MySLControl.ResizeHorizontally = true;
+				MySLControl.ResizeVertically = true;
 				LstExControls.Items.Add(LstInControls.SelectedItems[0]);
 				LstInControls.Items.Remove(LstInControls.SelectedItems[0]);
 			}
@@ -375,8 +375,8 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 		{
 			while(LstExControls.SelectedItems.Count > 0)
 			{
-				SLControl C = MyControls.FromControlName(LstExControls.SelectedItems[0].ToString());
-				C.Resize = true;
+				SLControl MySLControl = MyControls.FromControlName(LstExControls.SelectedItems[0].ToString());
+				MySLControl.Resize = true;
 				LstInControls.Items.Add(LstExControls.SelectedItems[0]);
 				LstExControls.Items.Remove(LstExControls.SelectedItems[0]);
 			}
