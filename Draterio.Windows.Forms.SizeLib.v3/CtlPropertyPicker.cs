@@ -191,26 +191,26 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                             System.Collections.ArrayList MyIList = new System.Collections.ArrayList((ICollection)MyCollection);
                             if (MyIList != null && this.MyObjectEquals(MyCollection) == false)
                             {
-                                TreeNode xMyTreeNode = new TreeNode(MyPropertyDescriptor.Name);
+                                TreeNode MyCollectionNode = new TreeNode(MyPropertyDescriptor.Name);
                                 this.MyObjects.Add(MyCollection);
 
                                 int intListCount = 0;
-                                foreach (object A in MyIList)
+                                foreach (object MyItem in MyIList)
                                 {
-                                    if (this.MyObjectEquals(A) == false)
+                                    if (this.MyObjectEquals(MyItem) == false)
                                     {
-                                        this.MyObjects.Add(A);
-                                        TreeNode MyChildNode = new TreeNode(A.GetType().Name + "[" + intListCount.ToString() + "]");
-                                        if (PopulatePropertiesTree(A, MyChildNode.Nodes, MyPropertyType) == true)
+                                        this.MyObjects.Add(MyItem);
+                                        TreeNode MyChildNode = new TreeNode(MyItem.GetType().Name + "[" + intListCount.ToString() + "]");
+                                        if (PopulatePropertiesTree(MyItem, MyChildNode.Nodes, MyPropertyType) == true)
                                         {
-                                            xMyTreeNode.Nodes.Add(MyChildNode);
+                                            MyCollectionNode.Nodes.Add(MyChildNode);
                                             blnAdded = true;
                                         }
                                         intListCount = intListCount + 1;
                                     }
                                 }
-                                if (xMyTreeNode.Nodes.Count > 0)
-                                    MyTreeNodes.Add(xMyTreeNode);
+                                if (MyCollectionNode.Nodes.Count > 0)
+                                    MyTreeNodes.Add(MyCollectionNode);
                             }
 
                         }
@@ -224,25 +224,25 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 
                             if (MyCollection != null && this.MyObjectEquals(MyCollection) == false)
                             {
-                                TreeNode xMyTreeNode = new TreeNode(MyPropertyDescriptor.Name);
+                                TreeNode MyCollectionNode = new TreeNode(MyPropertyDescriptor.Name);
                                 this.MyObjects.Add(MyCollection);
 
                                 PropertyDescriptor MyChildPropertyDescriptor = TypeDescriptor.GetProperties(MyCollection)["All"];
                                 if (MyChildPropertyDescriptor != null)
                                 {
-                                    object[] MyObjects = (object[])MyChildPropertyDescriptor.GetValue(MyCollection);
-                                    if (MyObjects != null)
+                                    object[] MyAllItems = (object[])MyChildPropertyDescriptor.GetValue(MyCollection);
+                                    if (MyAllItems != null)
                                     {
                                         int intListCount = 0;
-                                        foreach (object A in MyObjects)
+                                        foreach (object MyItem in MyAllItems)
                                         {
-                                            if (this.MyObjectEquals(A) == false)
+                                            if (this.MyObjectEquals(MyItem) == false)
                                             {
-                                                this.MyObjects.Add(A);
-                                                TreeNode MyChildNode = new TreeNode(A.GetType().Name + "[" + intListCount.ToString() + "]");
-                                                if (PopulatePropertiesTree(A, MyChildNode.Nodes, MyPropertyType) == true)
+                                                this.MyObjects.Add(MyItem);
+                                                TreeNode MyChildNode = new TreeNode(MyItem.GetType().Name + "[" + intListCount.ToString() + "]");
+                                                if (PopulatePropertiesTree(MyItem, MyChildNode.Nodes, MyPropertyType) == true)
                                                 {
-                                                    xMyTreeNode.Nodes.Add(MyChildNode);
+                                                    MyCollectionNode.Nodes.Add(MyChildNode);
                                                     blnAdded = true;
                                                 }
                                             }
@@ -252,8 +252,8 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                                         }
                                     }
                                 }
-                                if (xMyTreeNode.Nodes.Count > 0)
-                                    MyTreeNodes.Add(xMyTreeNode);
+                                if (MyCollectionNode.Nodes.Count > 0)
+                                    MyTreeNodes.Add(MyCollectionNode);
                             }
 
                         }
