@@ -30,35 +30,35 @@ internal class SLResizerComponentDesigner : System.ComponentModel.Design.Compone
 	//Handles the resizewizard verb that is displayed in the propertygrid.
 	{
 		SLControls MyControls = new SLControls();
-		SLControls TempControls = new SLControls();
+		SLControls ResizerControls;
 		PPageResizeWizard MyResizerWizard = new PPageResizeWizard();
 		SLControl MyControl;
 
 		((SLResizer) this.Component).CheckControls(((SLResizer) this.Component).MainContainer);
 
-		TempControls = ((SLResizer) this.Component).Controls;
+		ResizerControls = ((SLResizer) this.Component).Controls;
 		
 
 		int t;
 		// Each entry is copied, so edits made in the wizard leave the component untouched unless
 		// OK is pressed.
-		for (t = 0;t<=TempControls.Count-1;t++)
+		for (t = 0;t<=ResizerControls.Count-1;t++)
 		{
 			MyControl = new SLControl();
-			MyControl.Control = TempControls[t].Control;
-			MyControl.Resize = TempControls[t].Resize;
-			MyControl.ResizeFont = TempControls[t].ResizeFont;
-			MyControl.ResizeHorizontally = TempControls[t].ResizeHorizontally;
-			MyControl.ResizeVertically = TempControls[t].ResizeVertically;
-			MyControl.FontSize = TempControls[t].FontSize;
-			MyControl.ControlSize = TempControls[t].ControlSize;
-			MyControl.ImageSize = TempControls[t].ImageSize;
-			MyControl.ResizeImage = TempControls[t].ResizeImage;
-			MyControl.ScaleSource = TempControls[t].ScaleSource;
+			MyControl.Control = ResizerControls[t].Control;
+			MyControl.Resize = ResizerControls[t].Resize;
+			MyControl.ResizeFont = ResizerControls[t].ResizeFont;
+			MyControl.ResizeHorizontally = ResizerControls[t].ResizeHorizontally;
+			MyControl.ResizeVertically = ResizerControls[t].ResizeVertically;
+			MyControl.FontSize = ResizerControls[t].FontSize;
+			MyControl.ControlSize = ResizerControls[t].ControlSize;
+			MyControl.ImageSize = ResizerControls[t].ImageSize;
+			MyControl.ResizeImage = ResizerControls[t].ResizeImage;
+			MyControl.ScaleSource = ResizerControls[t].ScaleSource;
 
 			// Property items get new objects too. Their Parent still points at the source item's
 			// parent, because the reference is copied.
-			CopyPropertyItems(TempControls[t].Properties, MyControl.Properties);
+			CopyPropertyItems(ResizerControls[t].Properties, MyControl.Properties);
 
 			MyControls.Add(MyControl);
 		}
@@ -70,10 +70,10 @@ internal class SLResizerComponentDesigner : System.ComponentModel.Design.Compone
 			// The new list is assigned through the property descriptor rather than the property
 			// itself. That way the designer is notified of the change and the form is marked as
 			// modified and reserialized.
-			PropertyDescriptor PDescriptor = TypeDescriptor.GetProperties((SLResizer) this.Component)["Controls"];
+			PropertyDescriptor PDescriptor = TypeDescriptor.GetProperties(this.Component)["Controls"];
 			if (PDescriptor != null)
 			{
-				PDescriptor.  SetValue((SLResizer) this.Component, MyResizerWizard.MyControls);
+				PDescriptor.SetValue(this.Component, MyResizerWizard.MyControls);
 			}
 		}
 		// A form shown modally is hidden, not disposed, when it closes.
@@ -87,8 +87,7 @@ internal class SLResizerComponentDesigner : System.ComponentModel.Design.Compone
 	{
 		foreach (SLPropertyItem SourceItem in SourceCollection)
 		{
-			SLPropertyItem DestinationItem;
-			DestinationItem = new SLPropertyItem();
+			SLPropertyItem DestinationItem = new SLPropertyItem();
 			DestinationItem.Parent = SourceItem.Parent;
 			DestinationItem.PropertyType = SourceItem.PropertyType;
 			DestinationItem.ScaleType = SourceItem.ScaleType;
