@@ -1099,9 +1099,9 @@ namespace Draterio.Windows.Forms.SizeLib.v3
             {
                 // Stored form values are kept as files in the user's application data folder; only
                 // files whose name contains ".spr" are deleted.
-                if (System.IO.Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).ToString() + "\\Draterio!SizePos\\"))
+                if (System.IO.Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Draterio!SizePos\\"))
                 {
-                    string[] Files = System.IO.Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).ToString() + "\\Draterio!SizePos\\");
+                    string[] Files = System.IO.Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Draterio!SizePos\\");
                     foreach (string File in Files)
                     {
                         if (File.IndexOf(".spr") > -1)

@@ -172,7 +172,6 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 
         public void SetResizer(Control MyControl, SLControl sLControl)
         {
-            SLControl SLControl = PControls.FromControl(MyControl);
         }
 
         /// <summary>
@@ -667,7 +666,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
             // those scales see the parents' new sizes. The loops run backwards by index.
             lock (PControls)
             {
-                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter += -1)
+                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter--)
                 {
                     SLControl SLControl = PControls[myCounter];
                     if (SLControl.ScaleSource == ScaleSource.MainContainer)
@@ -675,7 +674,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                         CheckChangedValues(SLControl);
                     }
                 }
-                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter += -1)
+                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter--)
                 {
                     SLControl SLControl = PControls[myCounter];
                     if (SLControl.ScaleSource == ScaleSource.ParentContainer)
@@ -683,7 +682,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                         CheckChangedValues(SLControl);
                     }
                 }
-                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter += -1)
+                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter--)
                 {
                     SLControl SLControl = PControls[myCounter];
                     if (SLControl.ScaleSource == ScaleSource.MainContainer)
@@ -691,7 +690,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                         ResizeSingleControl(SLControl);
                     }
                 }
-                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter += -1)
+                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter--)
                 {
                     SLControl SLControl = PControls[myCounter];
                     if (SLControl.ScaleSource == ScaleSource.MainContainer)
@@ -699,7 +698,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                         RecordLastValues(SLControl);
                     }
                 }
-                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter += -1)
+                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter--)
                 {
                     SLControl SLControl = PControls[myCounter];
                     if (SLControl.ScaleSource == ScaleSource.ParentContainer)
@@ -709,7 +708,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                         SLControl.CalculateScales();
                     }
                 }
-                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter += -1)
+                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter--)
                 {
                     SLControl SLControl = PControls[myCounter];
                     if (SLControl.ScaleSource == ScaleSource.ParentContainer)
@@ -717,7 +716,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                         ResizeSingleControl(SLControl);
                     }
                 }
-                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter += -1)
+                for (int myCounter = PControls.Count - 1; myCounter > -1; myCounter--)
                 {
                     SLControl SLControl = PControls[myCounter];
                     if (SLControl.ScaleSource == ScaleSource.ParentContainer)
@@ -1067,11 +1066,11 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                     {
                         if (MySLControl.FontSize.Maximum > 0 && MyBeforeResizeArgs.NewFontSize > MySLControl.FontSize.Maximum)
                         {
-                            MyNewFontSize = (float)MySLControl.FontSize.Maximum;
+                            MyNewFontSize = MySLControl.FontSize.Maximum;
                         }
                         else if (MyBeforeResizeArgs.NewFontSize < MySLControl.FontSize.Minimum)
                         {
-                            MyNewFontSize = (float)MySLControl.FontSize.Minimum;
+                            MyNewFontSize = MySLControl.FontSize.Minimum;
                         }
                     }
                     else
@@ -1093,7 +1092,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
                 {
                     // Without font scaling, the control's font is rebuilt at LastFontSize. This
                     // puts back any size change made during this call.
-                    MySLControl.Control.Font = new Font(MySLControl.Control.Font.FontFamily, (float)(MySLControl.LastFontSize), MySLControl.Control.Font.Style);
+                    MySLControl.Control.Font = new Font(MySLControl.Control.Font.FontFamily, MySLControl.LastFontSize, MySLControl.Control.Font.Style);
                 }
 
                 if (MySLControl.ResizeImage)
