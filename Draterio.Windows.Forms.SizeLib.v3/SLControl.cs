@@ -50,7 +50,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 		/// </summary>
 		protected SLSizeSize PControlSize = new SLSizeSize();
 		/// <summary>
-		/// Indiactes minimu and maximum size for the image.
+		/// Indicates minimum and maximum size for the image.
 		/// </summary>
 		protected SLSizeSize PImageSize = new SLSizeSize();
 		/// <summary>
@@ -59,7 +59,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 		protected ScaleSource PScaleSource = ScaleSource.MainContainer;
 		#endregion
 
-		#region Internal Fields used in calculation procuess...
+		#region Internal Fields used in calculation process...
 		/// <summary>
 		/// These calculation fields are NonSerialized, so a binary-serialized copy starts again
 		/// from these initial values.
@@ -93,7 +93,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 		#endregion
 		
 		/// <summary>
-		/// Intialise a new instance of <see cref="SLControl"/> class.
+		/// Initialise a new instance of <see cref="SLControl"/> class.
 		/// </summary>
 		public SLControl()
 		{
@@ -270,7 +270,7 @@ namespace Draterio.Windows.Forms.SizeLib.v3
 				FontScale = XScale;
 		}
 		/// <summary>
-		/// Craeate and initialize parent related fields and properties according to the starting size of resizing process.
+		/// Create and initialize parent related fields and properties according to the starting size of resizing process.
 		/// </summary>
 		internal void InitializeParent()
 		{
